@@ -1,0 +1,141 @@
+// The start: builds the named scene, plays one frame for each input line, then prints the scene.
+//	dotnet run --project example -- SCENE < input.txt
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+
+public static class Program
+{
+	// the levels, in the order that Application.LoadLevel numbers them
+	static readonly (string name, Action build)[] scenes = {
+		("CanvasKeepLife", () => Obj ("Keeper", Obj ("Canvas")).AddComponent<CanvasKeepLife> ()),
+		("ONCLICK", () => {
+			var b = Obj ("Reload", null, 0.5f, 0.5f);
+			b.transform.localScale = new Vector3 (0.2f, 0.2f, 1);
+			b.AddComponent<GUITexture> ();
+			b.AddComponent<ONCLICK> ();
+		}),
+		("LOOKAT", () => Obj ("Eye", null, 0, 2, -5).AddComponent<LOOKAT> ().box = Obj ("Box").transform),
+		("MC_AutoRotate", () => Obj ("Spinner").AddComponent<MC_AutoRotate> ().rotation = new Vector3 (0, 90, 0)),
+		("MoveVertice", () => {
+			var g = Obj ("Plane");
+			g.AddComponent<MeshFilter> ().mesh = Grid (1, 1, 2);
+			g.AddComponent<MoveVertice> ();
+		}),
+		("RotateANDBorn", () => {
+			var r = Obj ("Builder", null, 3).AddComponent<RotateANDBorn> ();
+			r.cyclinder = Obj ("Cylinder").transform;
+			r.c = Obj ("Stairs");
+			r.step = Prefab ("Step");
+		}),
+		("earth_rolling", () => Obj ("Earth").AddComponent<earth_rolling> ()),
+		("map3rolling", () => Obj ("Map", null, 0, 0, 10).AddComponent<map3rolling> ().box = Obj ("Box").transform),
+	};
+
+	public static int Main (string[] args)
+	{
+		if (args.Length == 0 || !scenes.Any (s => s.name == args[0])) {
+			Console.WriteLine ("Scenes: " + string.Join (", ", scenes.Select (s => s.name)));
+			return 1;
+		}
+		Console.Write (Play (args[0], Console.In));
+		return 0;
+	}
+
+	// plays the scene, one frame for each input line, and returns the printout
+	public static string Play (string scene, TextReader input)
+	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Player.Begin (scenes.Select (s => s.build).ToArray (), Array.FindIndex (scenes, s => s.name == scene));
+		for (string line; !Application.quit && (line = input.ReadLine ()) != null;) {
+			int wait = 0;
+			bool show = false;
+			foreach (var word in line.Split (' ', StringSplitOptions.RemoveEmptyEntries)) {
+				var value = word.Contains ('=') ? word[(word.IndexOf ('=') + 1)..] : "";
+				var n = value.Split (',');
+				switch (word.Split ('=')[0]) {
+				case "key":
+					Input.held.Add (Enum.Parse<KeyCode> (value));
+					Input.down.Add (Enum.Parse<KeyCode> (value));
+					break;
+				case "keyup":
+					Input.held.Remove (Enum.Parse<KeyCode> (value));
+					Input.up.Add (Enum.Parse<KeyCode> (value));
+					break;
+				case "mouse":
+					var to = new Vector3 (float.Parse (n[0]), float.Parse (n[1]), 0);
+					Input.axes = (to - Input.mousePosition) * 0.1f;
+					Input.mousePosition = to;
+					break;
+				case "wait":
+					wait = int.Parse (value);
+					break;
+				case "show":
+					show = true;
+					break;
+				default:
+					Console.WriteLine ("unknown input word: " + word);
+					break;
+				}
+			}
+			for (int i = 0; i <= wait && !Application.quit; i++)
+				Player.Frame ();
+			if (show)
+				Console.Write (Print ());
+		}
+		return Print ();
+	}
+
+	static string Print ()
+	{
+		var o = new StringBuilder ($"level {Application.loadedLevel}\n");
+		foreach (var t in Player.roots)
+			Print (o, t, "");
+		return o.ToString ();
+	}
+
+	// each object with what its components show, children indented
+	static void Print (StringBuilder o, Transform t, string indent)
+	{
+		var g = t.gameObject;
+		o.Append ($"{indent}{g.name}{(g.activeSelf ? "" : " (inactive)")}: {string.Join ("; ", g.components.Select (c => c.Show ()).Where (s => s != null))}\n");
+		foreach (var c in t.children)
+			Print (o, c, indent + "  ");
+	}
+
+	// a scene object at a place, under a parent if one is given
+	static GameObject Obj (string name, GameObject parent = null, float x = 0, float y = 0, float z = 0)
+	{
+		var g = new GameObject (name);
+		g.transform.parent = parent?.transform;
+		g.transform.position = new Vector3 (x, y, z);
+		return g;
+	}
+
+	// built with the scene but kept out of it, for Instantiate to copy
+	static GameObject Prefab (string name)
+	{
+		var g = new GameObject (name);
+		g.transform.Detach ();
+		return g;
+	}
+
+	// a flat grid of n by m cells in the local x-z plane, centred on the origin
+	static Mesh Grid (int n, int m, float cell)
+	{
+		var v = new List<Vector3> ();
+		var t = new List<int> ();
+		for (int i = 0; i <= n; i++)
+			for (int j = 0; j <= m; j++) {
+				v.Add (new Vector3 ((i - n / 2f) * cell, 0, (j - m / 2f) * cell));
+				int a = i * (m + 1) + j;
+				if (i < n && j < m)
+					t.AddRange (new[] { a, a + 1, a + m + 1, a + 1, a + m + 2, a + m + 1 });
+			}
+		return new Mesh { vertices = v.ToArray (), triangles = t.ToArray () };
+	}
+}

@@ -1,0 +1,122 @@
+// Stand-in for the engine's renderer side: cameras, renderers and materials, textures, meshes,
+// the old GUI components, particles and the screen. Nothing is drawn; the printout shows it.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public class Renderer : Behaviour
+	{
+		public Material material = new Material ();
+		public bool isVisible => false;
+		internal override void Copied () => material = material.Copy ();
+		internal override string Show () => (enabled ? "shown" : "hidden") + material;
+	}
+
+	public class Material
+	{
+		public Color color = Color.white;
+		Dictionary<string, object> props = new ();
+		public Texture mainTexture { set => SetTexture ("_MainTex", value); }
+		public void SetTexture (string name, Texture value) => props[name] = value;
+		public void SetTextureScale (string name, Vector2 value) => props[name + " scale"] = value;
+		public void SetTextureOffset (string name, Vector2 value) => props[name + " offset"] = value;
+		internal Material Copy () => new Material { color = color, props = new (props) };
+		public override string ToString () => (color.ToString () == Color.white.ToString () ? "" : $", colour {color}") + string.Concat (props.Select (p => $", {p.Key} {p.Value}"));
+	}
+
+	public enum TextureWrapMode { Repeat, Clamp }
+
+	public class Texture : Object
+	{
+		public int width, height;
+		public TextureWrapMode wrapMode;
+		public override string ToString () => $"{name} {width}x{height}";
+	}
+
+	public class Texture2D : Texture
+	{
+		public Texture2D (int width, int height) { this.width = width; this.height = height; }
+		public bool LoadImage (byte[] data) => false;
+	}
+
+	public class Mesh
+	{
+		Vector3[] v = new Vector3[0];
+		internal Vector3[] normals;
+		public int[] triangles = new int[0];
+		public Vector3[] vertices { get => (Vector3[])v.Clone (); set => v = (Vector3[])value.Clone (); }
+		public void MarkDynamic () {}
+
+		// each vertex gets the sum of its faces' normals, normalized
+		public void RecalculateNormals ()
+		{
+			normals = new Vector3[v.Length];
+			for (int i = 0; i + 2 < triangles.Length; i += 3) {
+				int a = triangles[i], b = triangles[i + 1], c = triangles[i + 2];
+				var n = Vector3.Cross (v[b] - v[a], v[c] - v[a]);
+				normals[a] += n;
+				normals[b] += n;
+				normals[c] += n;
+			}
+			for (int i = 0; i < v.Length; i++)
+				normals[i] = normals[i].normalized;
+		}
+
+		public override string ToString () => v.Length == 0 ? "empty" : $"{v.Length} vertices from {Bound (Math.Min)} to {Bound (Math.Max)}";
+		Vector3 Bound (Func<float, float, float> f) => v.Aggregate ((a, b) => new Vector3 (f (a.x, b.x), f (a.y, b.y), f (a.z, b.z)));
+	}
+
+	public class MeshFilter : Component
+	{
+		public Mesh mesh;
+		internal override string Show () => "mesh " + mesh;
+	}
+
+	public class Camera : Behaviour
+	{
+		public float fieldOfView = 60;
+		public static Camera main => Player.All ().Select (g => g.GetComponent<Camera> ()).FirstOrDefault (c => c != null);
+		public Vector3 ScreenToWorldPoint (Vector3 position) => Vector3.zero;
+		internal override string Show () => $"field of view {fieldOfView:F1}";
+	}
+
+	public static class Screen
+	{
+		public static float dpi => 240;
+	}
+
+	public class GUIText : Behaviour
+	{
+		public string text;
+		internal override string Show () => $"text \"{text}\"";
+	}
+
+	// its position is in the screen's fractions, its scale the fraction it covers
+	public class GUITexture : Behaviour
+	{
+		public bool HitTest (Vector3 screenPosition)
+		{
+			Vector3 c = transform.position, s = transform.localScale;
+			return Math.Abs (screenPosition.x / 800 - c.x) <= s.x / 2 && Math.Abs (screenPosition.y / 480 - c.y) <= s.y / 2;
+		}
+	}
+
+	public class ParticleSystem : Component
+	{
+		public float gravityModifier, startSize;
+		internal override string Show () => $"particles gravity {gravityModifier:F2} size {startSize:F2}";
+	}
+
+	public static class GUI
+	{
+		public static string TextField (Rect position, string text, int maxLength) => text;
+	}
+
+	public class WWW
+	{
+		public Texture2D texture;
+		public WWW (string url) {}
+	}
+}

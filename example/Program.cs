@@ -34,6 +34,54 @@ public static class Program
 		}),
 		("earth_rolling", () => Obj ("Earth").AddComponent<earth_rolling> ()),
 		("map3rolling", () => Obj ("Map", null, 0, 0, 10).AddComponent<map3rolling> ().box = Obj ("Box").transform),
+		("AddOil", () => {
+			Cam ();
+			var g = Obj ("Oil", null, -4.7f);
+			g.AddComponent<Renderer> ();
+			g.AddComponent<Rigidbody2D> ();
+			g.AddComponent<AddOil> ();
+		}),
+		("CubeRotateAround", () => {
+			Cam ();
+			Body ("Cube", 3, 0, 0).gameObject.AddComponent<CubeRotateAround> ().cylinder = Obj ("Cylinder").transform;
+			Box ("Wall", 2.9f, 0, -1.2f);
+		}),
+		("INPUT", () => {
+			Box ("Floor", 0, -1, 0, 20, 2, 20);
+			Box ("Block", 0, 7, 0);
+			var b = Body ("Ball", 0, 0.5f, 0);
+			b.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ;
+			var s = b.gameObject.AddComponent<INPUT> ();
+			s.cam = Cam (-20);
+			(s.ps = Obj ("Trail")).AddComponent<ParticleSystem> ();
+			(s.life = Obj ("Lives").AddComponent<GUIText> ()).text = "LIFE:III";
+			s.fire = Prefab ("Fire");
+		}),
+		("TESTJUMP", () => {
+			Cam ();
+			Box ("Floor", 0, -1, 0, 20, 1, 20);
+			Body ("Jumper", 0, 0, 0).gameObject.AddComponent<TESTJUMP> ();
+		}),
+		("randomMOVE", () => {
+			Cam ();
+			Body ("Ball", 0, 0, -7.8f).gameObject.AddComponent<randomMOVE> ();
+			Box ("Wall", 3, 0, 0, 1, 20, 30);
+			Box ("Crate", -3, 0, 0);
+		}),
+		("drag", () => {
+			var d = Body ("Ball", 0, 0, 0).gameObject.AddComponent<drag> ();
+			d.cam = Cam ();
+			d.fire = Prefab ("Fire");
+			Box ("Crate", 3, 0, 0);
+		}),
+		("dragRotate", () => {
+			Cam ();
+			var g = Box ("Globe", 0, 0, 0, 2, 2, 2);
+			g.AddComponent<MeshFilter> ().mesh = Grid (1, 1, 1);
+			var r = g.AddComponent<dragRotate> ();
+			r.pt = Prefab ("pt");
+			r.cube = Prefab ("cube");
+		}),
 	};
 
 	public static int Main (string[] args)
@@ -115,6 +163,20 @@ public static class Program
 		g.transform.position = new Vector3 (x, y, z);
 		return g;
 	}
+
+	static Camera Cam (float z = -10) => Obj ("Main Camera", null, 0, 0, z).AddComponent<Camera> ();
+
+	// a box that collides, of the given size
+	static GameObject Box (string name, float x, float y, float z, float sx = 1, float sy = 1, float sz = 1)
+	{
+		var g = Obj (name, null, x, y, z);
+		g.transform.localScale = new Vector3 (sx, sy, sz);
+		g.AddComponent<Renderer> ();
+		g.AddComponent<Collider> ();
+		return g;
+	}
+
+	static Rigidbody Body (string name, float x, float y, float z) => Box (name, x, y, z).AddComponent<Rigidbody> ();
 
 	// built with the scene but kept out of it, for Instantiate to copy
 	static GameObject Prefab (string name)

@@ -20,8 +20,8 @@ public class dragRotate : MonoBehaviour {
 	
 	}
 	void OnMouseDown(){		
-		// Integer Random.Range excludes its upper bound, so indices 1 to Length-1 are picked.
-		Vector3 v=transform.TransformPoint(va[Random.Range(1,va.Length)]);
+		// Integer Random.Range excludes its upper bound, so any index 0 to Length-1 is picked.
+		Vector3 v=transform.TransformPoint(va[Random.Range(0,va.Length)]);
 		GameObject point=Instantiate(pt,v,Quaternion.LookRotation(transform.position-v))as GameObject;
 		GameObject box=Instantiate(cube,v,Quaternion.LookRotation(transform.position-v))as GameObject;
 		box.transform.parent=transform;

@@ -244,6 +244,7 @@ namespace UnityEngine
 		internal static List<GameObject> doomed = new ();
 		internal static List<(MonoBehaviour b, string method, float at, float rate)> invokes = new ();
 		internal static List<IEnumerator> routines = new ();
+		static GameObject pressed;
 
 		internal static List<GameObject> All () => roots.ToList ().SelectMany (t => t.gameObject.Tree ()).Where (g => g.activeInHierarchy).ToList ();
 		static List<MonoBehaviour> Scripts () => All ().SelectMany (g => g.components.OfType<MonoBehaviour> ()).ToList ();
@@ -284,6 +285,8 @@ namespace UnityEngine
 				b.started = true;
 				b.Send ("Start");
 			}
+			Physics.Step ();
+			Mouse ();
 			Send ("Update");
 			for (int i = 0; i < invokes.Count; i++) {
 				var v = invokes[i];
@@ -304,6 +307,21 @@ namespace UnityEngine
 			Application.next = null;
 			Input.EndFrame ();
 			Time.frame++;
+		}
+
+		// the mouse messages go to the collider picked when the left button went down
+		static void Mouse ()
+		{
+			if (Input.down.Contains (KeyCode.Mouse0)) {
+				pressed = Physics.Pick ();
+				pressed?.Message ("OnMouseDown");
+			}
+			if (Input.GetMouseButton (0))
+				pressed?.Message ("OnMouseDrag");
+			if (Input.up.Contains (KeyCode.Mouse0)) {
+				pressed?.Message ("OnMouseUp");
+				pressed = null;
+			}
 		}
 	}
 }

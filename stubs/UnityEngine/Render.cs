@@ -9,7 +9,7 @@ namespace UnityEngine
 	public class Renderer : Behaviour
 	{
 		public Material material = new Material ();
-		public bool isVisible => false;
+		public bool isVisible => Camera.main.Sees (transform.position);
 		internal override void Copied () => material = material.Copy ();
 		internal override string Show () => (enabled ? "shown" : "hidden") + material;
 	}
@@ -78,7 +78,17 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60;
 		public static Camera main => Player.All ().Select (g => g.GetComponent<Camera> ()).FirstOrDefault (c => c != null);
-		public Vector3 ScreenToWorldPoint (Vector3 position) => Vector3.zero;
+
+		// a perspective view of an 800x480 screen; position.z is the depth before the camera
+		float Pixel (float depth) => depth * MathF.Tan (fieldOfView * Mathf.Deg2Rad / 2) / 240;
+		public Vector3 ScreenToWorldPoint (Vector3 position) => transform.position + transform.rotation * new Vector3 ((position.x - 400) * Pixel (position.z), (position.y - 240) * Pixel (position.z), position.z);
+
+		internal bool Sees (Vector3 point)
+		{
+			var v = Quaternion.Inverse (transform.rotation) * (point - transform.position);
+			return v.z > 0.3f && Math.Abs (v.x) <= 400 * Pixel (v.z) && Math.Abs (v.y) <= 240 * Pixel (v.z);
+		}
+
 		internal override string Show () => $"field of view {fieldOfView:F1}";
 	}
 

@@ -82,6 +82,45 @@ public static class Program
 			r.pt = Prefab ("pt");
 			r.cube = Prefab ("cube");
 		}),
+		("fly_to_target", () => {
+			Cam ();
+			Box ("Cube MAIN", 0, 0, -8, 2, 2, 2);
+			Body ("Rock", 0, 0, -3).useGravity = false;
+			var n = Body ("Node", 0, 0, 0);
+			n.useGravity = false;
+			n.gameObject.AddComponent<fly_to_target> ();
+		}),
+		("whichSHOOT", () => {
+			var w = Obj ("Shooter").AddComponent<whichSHOOT> ();
+			w.cube = Box ("Cube MAIN", 0, 0, 0).transform;
+			w.node = Prefab ("Node");
+			w.node.AddComponent<Rigidbody> ();
+			w.node.AddComponent<fly_to_target> ();
+		}),
+		("missleHome", () => {
+			var m = Obj ("Launcher", null, 0, 10, 0).AddComponent<missleHome> ();
+			m.thepic = new Texture2D (64, 64) { name = "matcap" };
+			m.node = Prefab ("Missile");
+			m.node.AddComponent<Rigidbody> ();
+			m.node.AddComponent<selfHIT> ();
+			Obj ("Body", m.node).AddComponent<Renderer> ();
+		}),
+		("selfHIT", () => {
+			foreach (var (name, x, y, v) in new[] { ("1.5", -2f, 0f, 3f), ("2.5", 2f, 0f, -3f), ("3.5", 0f, 5f, 3f) }) {
+				var b = Body (name, x, y, 0);
+				b.useGravity = false;
+				b.velocity = new Vector3 (v, 0, 0);
+				b.gameObject.AddComponent<selfHIT> ();
+			}
+			Box ("Box", 3, 5, 0);
+		}),
+		("meter", () => {
+			var g = Obj ("Meter");
+			g.AddComponent<GUIText> ();
+			g.AddComponent<meter> ();
+			Body ("Cube MAIN", 0, 3.7f, 0);
+			Box ("FLOOR", 0, 0, 0, 10, 1, 10);
+		}),
 	};
 
 	public static int Main (string[] args)

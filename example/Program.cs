@@ -121,6 +121,24 @@ public static class Program
 			Body ("Cube MAIN", 0, 3.7f, 0);
 			Box ("FLOOR", 0, 0, 0, 10, 1, 10);
 		}),
+		("gyroscope", () => {
+			Obj ("Cube01", null, -2).AddComponent<gyroscope> ();
+			Obj ("Cube02", null, 2).AddComponent<gyroscope> ();
+		}),
+		("SHOWGYRO", () => Obj ("Reader").AddComponent<SHOWGYRO> ()),
+		("POPUP", () => {
+			var canvas = Obj ("Canvas");
+			var p = canvas.AddComponent<POPUP> ();
+			GameObject Text (string name)
+			{
+				var g = Obj (name, canvas);
+				g.AddComponent<UnityEngine.UI.Text> ();
+				return g;
+			}
+			p.text = Obj ("WiFi", canvas);
+			(p.text2, p.text3, p.text4) = (Text ("Battery"), Text ("Date"), Text ("Time"));
+			p.unlockicon = Obj ("Unlock", canvas);
+		}),
 	};
 
 	public static int Main (string[] args)
@@ -141,6 +159,8 @@ public static class Program
 		for (string line; !Application.quit && (line = input.ReadLine ()) != null;) {
 			int wait = 0;
 			bool show = false;
+			var fingers = new List<Touch> ();
+			var phone = com.unity3d.player.UnityPlayer.currentActivity;
 			foreach (var word in line.Split (' ', StringSplitOptions.RemoveEmptyEntries)) {
 				var value = word.Contains ('=') ? word[(word.IndexOf ('=') + 1)..] : "";
 				var n = value.Split (',');
@@ -158,6 +178,32 @@ public static class Program
 					Input.axes = (to - Input.mousePosition) * 0.1f;
 					Input.mousePosition = to;
 					break;
+				case "touch":
+					var at = new Vector2 (float.Parse (n[0]), float.Parse (n[1]));
+					var phase = Enum.Parse<TouchPhase> (n[2]);
+					// a finger's move since the last line is its delta
+					var from = phase != TouchPhase.Began && Input.touches.Length > fingers.Count ? Input.touches[fingers.Count].position : at;
+					fingers.Add (new Touch { position = at, deltaPosition = (Vector3)at - from, phase = phase });
+					break;
+				case "gyro":
+					Input.gyro.attitude = new Quaternion (float.Parse (n[0]), float.Parse (n[1]), float.Parse (n[2]), float.Parse (n[3]));
+					break;
+				case "accel":
+					Input.acceleration = Vector (n);
+					break;
+				case "gravity":
+					Input.gyro.gravity = Vector (n);
+					break;
+				case "pause":
+				case "resume":
+					Input.pause = word == "pause";
+					break;
+				case "battery":
+					phone.level = int.Parse (value);
+					break;
+				case "wifi":
+					phone.wifi = value == "1";
+					break;
 				case "wait":
 					wait = int.Parse (value);
 					break;
@@ -169,6 +215,7 @@ public static class Program
 					break;
 				}
 			}
+			Input.touches = fingers.ToArray ();
 			for (int i = 0; i <= wait && !Application.quit; i++)
 				Player.Frame ();
 			if (show)
@@ -179,9 +226,11 @@ public static class Program
 
 	static string Print ()
 	{
-		var o = new StringBuilder ($"level {Application.loadedLevel}\n");
+		var o = new StringBuilder ($"level {Application.loadedLevel}{(Input.gyro.enabled ? ", gyroscope on" : "")}\n");
 		foreach (var t in Player.roots)
 			Print (o, t, "");
+		if (GUI.fields.Count > 0)
+			o.Append ("GUI: " + string.Join (" | ", GUI.fields) + "\n");
 		return o.ToString ();
 	}
 
@@ -202,6 +251,8 @@ public static class Program
 		g.transform.position = new Vector3 (x, y, z);
 		return g;
 	}
+
+	static Vector3 Vector (string[] n) => new Vector3 (float.Parse (n[0]), float.Parse (n[1]), float.Parse (n[2]));
 
 	static Camera Cam (float z = -10) => Obj ("Main Camera", null, 0, 0, z).AddComponent<Camera> ();
 

@@ -79,8 +79,8 @@ public class POPUP : MonoBehaviour
 	
 	void OnApplicationPause (bool pauseStatus)
 	{
-		// Runs on both pause and resume; here asterisks separate the date parts.
-		t3.text = System.DateTime.Now.Year.ToString () + "*" + System.DateTime.Now.Month.ToString () + "*" + System.DateTime.Now.Day.ToString () + "\n" + System.DateTime.Now.DayOfWeek.ToString ();
+		// Runs on both pause and resume.
+		t3.text = System.DateTime.Now.Year.ToString () + "-" + System.DateTime.Now.Month.ToString () + "-" + System.DateTime.Now.Day.ToString () + "\n" + System.DateTime.Now.DayOfWeek.ToString ();
 		
 		string minute = System.DateTime.Now.TimeOfDay.Minutes.ToString ();
 		t4.   text = System.DateTime.Now.TimeOfDay.Hours.ToString () + ":" + (minute.Length == 1 ? "0" + minute : minute);

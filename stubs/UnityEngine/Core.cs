@@ -263,6 +263,7 @@ namespace UnityEngine
 			Time.frame = 0;
 			Application.quit = false;
 			Input.Reset ();
+			com.unity3d.player.UnityPlayer.currentActivity = new ();
 			Application.levels = levels;
 			Load (level);
 		}
@@ -285,6 +286,8 @@ namespace UnityEngine
 				b.started = true;
 				b.Send ("Start");
 			}
+			if (Input.pause is bool paused)
+				Send ("OnApplicationPause", paused);
 			Physics.Step ();
 			Mouse ();
 			Send ("Update");
@@ -296,6 +299,7 @@ namespace UnityEngine
 				}
 			}
 			routines.RemoveAll (e => !e.MoveNext ());
+			GUI.fields.Clear ();
 			Send ("OnGUI");
 			foreach (var g in doomed)
 				g.transform.Detach ();

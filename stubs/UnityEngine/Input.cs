@@ -29,6 +29,7 @@ namespace UnityEngine
 	{
 		internal static HashSet<KeyCode> held = new (), down = new (), up = new ();
 		internal static Vector2 axes;
+		internal static bool? pause;
 
 		public static Vector3 mousePosition { get; internal set; }
 		public static Touch[] touches { get; internal set; }
@@ -60,6 +61,7 @@ namespace UnityEngine
 			down.Clear ();
 			up.Clear ();
 			axes = Vector2.zero;
+			pause = null;
 		}
 	}
 }

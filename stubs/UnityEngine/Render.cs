@@ -119,9 +119,16 @@ namespace UnityEngine
 		internal override string Show () => $"particles gravity {gravityModifier:F2} size {startSize:F2}";
 	}
 
+	// what the fields drew this frame shows in the printout
 	public static class GUI
 	{
-		public static string TextField (Rect position, string text, int maxLength) => text;
+		internal static List<string> fields = new ();
+
+		public static string TextField (Rect position, string text, int maxLength)
+		{
+			fields.Add (text);
+			return text;
+		}
 	}
 
 	public class WWW

@@ -4,6 +4,6 @@ namespace UnityEngine.UI
 	public class Text : Behaviour
 	{
 		public string text;
-		internal override string Show () => $"text \"{text}\"" + (enabled ? "" : " hidden");
+		internal override string Show () => $"text \"{text?.Replace ("\n", "\\n")}\"" + (enabled ? "" : " hidden");
 	}
 }

@@ -139,6 +139,29 @@ public static class Program
 			(p.text2, p.text3, p.text4) = (Text ("Battery"), Text ("Date"), Text ("Time"));
 			p.unlockicon = Obj ("Unlock", canvas);
 		}),
+		("dragByFinger", () => {
+			Cam (0);
+			var plane = Obj ("default", null, 0, 0, 425);
+			plane.transform.rotation = Quaternion.Euler (-90, 0, 0);
+			plane.AddComponent<Renderer> ();
+			plane.AddComponent<MeshFilter> ().mesh = Grid (20, 12, 40);
+			var canvas = Obj ("Canvas");
+			var hint = Obj ("Hint", canvas).AddComponent<UnityEngine.UI.Text> ();
+			hint.text = "Touch the jelly";
+			// a pusher under its hand, beside its ring
+			dragByFinger Pusher (string name, float x)
+			{
+				var hand = Obj (name + " hand", null, x, 0, 425);
+				var d = Obj (name, hand, x, 0, 425).AddComponent<dragByFinger> ();
+				(d.round = Obj (name + " ring", hand, x, 0, 425)).AddComponent<Renderer> ();
+				d.textbox = hint;
+				return d;
+			}
+			var cube = Pusher ("Cube", -100);
+			Pusher ("Cube2", 100);
+			foreach (var (name, click) in new (string, Action)[] { ("Button1", () => cube.usage ("jp")), ("Button2", () => cube.usage ("cn")), ("Button3", () => cube.usage ("en")), ("Link", cube.bp) })
+				Obj (name, canvas).AddComponent<UnityEngine.UI.Button> ().onClick = click;
+		}),
 	};
 
 	public static int Main (string[] args)
@@ -197,6 +220,20 @@ public static class Program
 				case "pause":
 				case "resume":
 					Input.pause = word == "pause";
+					break;
+				case "share":
+					phone.intent = new android.content.Intent (n[0]);
+					var shared = value[(n[0].Length + 1)..];
+					if (n[0].Contains ("text"))
+						phone.intent.putExtra (android.content.Intent.EXTRA_TEXT, shared);
+					else
+						phone.intent.putExtra (android.content.Intent.EXTRA_STREAM, android.net.Uri.parse (shared));
+					break;
+				case "type":
+					Input.typed += value;
+					break;
+				case "click":
+					Input.click = value;
 					break;
 				case "battery":
 					phone.level = int.Parse (value);

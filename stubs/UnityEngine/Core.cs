@@ -313,9 +313,12 @@ namespace UnityEngine
 			Time.frame++;
 		}
 
-		// the mouse messages go to the collider picked when the left button went down
+		// a click presses a UI button; the mouse messages go to the collider picked when the left button
+		// went down
 		static void Mouse ()
 		{
+			if (Input.click != null)
+				GameObject.Find (Input.click)?.GetComponent<UI.Button> ()?.onClick ();
 			if (Input.down.Contains (KeyCode.Mouse0)) {
 				pressed = Physics.Pick ();
 				pressed?.Message ("OnMouseDown");

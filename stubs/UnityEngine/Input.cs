@@ -30,6 +30,7 @@ namespace UnityEngine
 		internal static HashSet<KeyCode> held = new (), down = new (), up = new ();
 		internal static Vector2 axes;
 		internal static bool? pause;
+		internal static string typed = "", click;
 
 		public static Vector3 mousePosition { get; internal set; }
 		public static Touch[] touches { get; internal set; }
@@ -62,6 +63,8 @@ namespace UnityEngine
 			up.Clear ();
 			axes = Vector2.zero;
 			pause = null;
+			typed = "";
+			click = null;
 		}
 	}
 }

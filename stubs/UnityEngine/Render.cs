@@ -2,7 +2,9 @@
 // the old GUI components, particles and the screen. Nothing is drawn; the printout shows it.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Net.Http;
 
 namespace UnityEngine
 {
@@ -38,7 +40,18 @@ namespace UnityEngine
 	public class Texture2D : Texture
 	{
 		public Texture2D (int width, int height) { this.width = width; this.height = height; }
-		public bool LoadImage (byte[] data) => false;
+
+		// false, and the size kept, when the data is no image
+		public bool LoadImage (byte[] data)
+		{
+			try {
+				var image = StbImageSharp.ImageResult.FromMemory (data, StbImageSharp.ColorComponents.RedGreenBlueAlpha);
+				(width, height) = (image.Width, image.Height);
+				return true;
+			} catch (Exception) {
+				return false;
+			}
+		}
 	}
 
 	public class Mesh
@@ -64,8 +77,11 @@ namespace UnityEngine
 				normals[i] = normals[i].normalized;
 		}
 
-		public override string ToString () => v.Length == 0 ? "empty" : $"{v.Length} vertices from {Bound (Math.Min)} to {Bound (Math.Max)}";
-		Vector3 Bound (Func<float, float, float> f) => v.Aggregate ((a, b) => new Vector3 (f (a.x, b.x), f (a.y, b.y), f (a.z, b.z)));
+		public override string ToString ()
+		{
+			var c = v.Aggregate (Vector3.zero, (a, b) => a + b) / v.Length;
+			return $"{v.Length} vertices about ({c.x:F3}, {c.y:F3}, {c.z:F3})";
+		}
 	}
 
 	public class MeshFilter : Component
@@ -124,16 +140,31 @@ namespace UnityEngine
 	{
 		internal static List<string> fields = new ();
 
+		// the text typed this frame goes into the first field drawn
 		public static string TextField (Rect position, string text, int maxLength)
 		{
+			text += Input.typed;
+			Input.typed = "";
+			text = text.Length > maxLength ? text[..maxLength] : text;
 			fields.Add (text);
 			return text;
 		}
 	}
 
+	// reads http, https and file URLs at once, so a yielded WWW is always done
 	public class WWW
 	{
-		public Texture2D texture;
-		public WWW (string url) {}
+		public string error;
+		public Texture2D texture = new Texture2D (8, 8);
+
+		public WWW (string url)
+		{
+			texture.name = url;
+			try {
+				texture.LoadImage (url.StartsWith ("file:") ? File.ReadAllBytes (new Uri (url).LocalPath) : new HttpClient ().GetByteArrayAsync (url).Result);
+			} catch (Exception e) {
+				error = e.Message;
+			}
+		}
 	}
 }

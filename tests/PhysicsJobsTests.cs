@@ -45,13 +45,15 @@ public class PhysicsJobsTests
 	}
 
 	[Fact]
-	public void JumpNeedsTheKeyReleasedAndRisesWithTheBody ()
+	public void JumpNeedsTheKeyReleasedAndParticlesFollowTheBody ()
 	{
-		Scene.Play ("INPUT", "key=Space\nwait=10\nkey=Space");
-		Assert.Equal ("LIFE:III", Lives ());
+		Scene.Play ("INPUT", "key=Space\nwait=50\nkey=Space\nwait=50");
+		Assert.Equal ("LIFE:II", Lives ());
+		Scene.Play ("INPUT", "key=Space\nwait=10");
 		var body = GameObject.Find ("Ball").rigidbody;
 		Assert.InRange (body.velocity.y, 10, 13);
 		Assert.Equal (body.velocity.y * 0.2f, GameObject.Find ("Trail").particleSystem.gravityModifier, 3);
+		Assert.Equal (body.velocity.y * 0.3f, GameObject.Find ("Trail").particleSystem.startSize, 3);
 	}
 
 	[Fact]

@@ -28,7 +28,7 @@ namespace UnityEngine
 		public override string ToString () => (color.ToString () == Color.white.ToString () ? "" : $", colour {color}") + string.Concat (props.Select (p => $", {p.Key} {p.Value}"));
 	}
 
-	public enum TextureWrapMode { Repeat, Clamp }
+	public enum TextureWrapMode { Repeat }
 
 	public class Texture : Object
 	{

@@ -34,7 +34,7 @@ public class LOOKAT : MonoBehaviour
 
 	}
 	
-	void OnGUI ()
+	void LateUpdate ()
 	{
 		// movetime sums the Mouse X input, and each direction is blocked once the total passes its
 		// bound, so the orbit can't keep winding.

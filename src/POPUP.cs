@@ -79,7 +79,9 @@ public class POPUP : MonoBehaviour
 	
 	void OnApplicationPause (bool pauseStatus)
 	{
-		// Runs on both pause and resume.
+		// Runs on both pause and resume, and once before Start, when there is nothing yet to refresh.
+		if (wifi == null)
+			return;
 		t3.text = System.DateTime.Now.Year.ToString () + "-" + System.DateTime.Now.Month.ToString () + "-" + System.DateTime.Now.Day.ToString () + "\n" + System.DateTime.Now.DayOfWeek.ToString ();
 		
 		string minute = System.DateTime.Now.TimeOfDay.Minutes.ToString ();

@@ -56,21 +56,23 @@ public class dragByFinger : MonoBehaviour
 		WWW www = new WWW (url);
 		yield return www;
 		
-		www.texture.wrapMode = TextureWrapMode.Repeat;
-		plane.renderer.material.mainTexture = www.texture;
-		if (www.  texture.height < www.  texture.width) {
+		// Each read of www.texture decodes a new copy, so it is read once.
+		Texture2D texture = www.texture;
+		texture.wrapMode = TextureWrapMode.Repeat;
+		plane.renderer.material.mainTexture = texture;
+		if (texture.  height < texture.  width) {
 			iswidth = true;
 			
-			float ycut = (float)www.  texture.width / (float)www.  texture.height;
-			float xcut = (float)www.  texture.height / (float)www.  texture.width;
+			float ycut = (float)texture.  width / (float)texture.  height;
+			float xcut = (float)texture.  height / (float)texture.  width;
 			
 			plane.renderer.material.SetTextureScale ("_MainTex", new Vector2 (xcut, 1));
 			plane.renderer.material.SetTextureOffset ("_MainTex", new Vector2 (0, 0));
 			Debug.Log ("width pic" + xcut);
 		} else {
 			iswidth = false;
-			float ycut = (float)www.  texture.width / (float)www.  texture.height;
-			float xcut = (float)www.  texture.height / (float)www.  texture.width;
+			float ycut = (float)texture.  width / (float)texture.  height;
+			float xcut = (float)texture.  height / (float)texture.  width;
 			plane.renderer.material.SetTextureScale ("_MainTex", new Vector2 (xcut, 1));
 			plane.renderer.material.SetTextureOffset ("_MainTex", new Vector2 (-ycut / 3, 0));				
 			Debug.Log ("height pic" + ycut);
@@ -324,8 +326,9 @@ public class dragByFinger : MonoBehaviour
 	}
 	void OnApplicationPause (bool pauseStatus)
 	{
-		// Any pause or resume quits the app.
-		Application.Quit ();
+		// A pause quits the app; the engine also calls this with false as the object starts.
+		if (pauseStatus)
+			Application.Quit ();
 	}
 	
 	
@@ -333,7 +336,8 @@ public class dragByFinger : MonoBehaviour
 	/// Reads the launching intent: shared text becomes the link, and a shared image stream's URI
 	/// string becomes the path. Paths that are not content URIs load through StartURL. Content URIs
 	/// are read as bytes by a Java helper and decoded into a texture fitted the same way. If there
-	/// is no intent, the method returns before the three buttons are hidden.
+	/// is no intent, or it has no type as from the home screen, the method returns before the three
+	/// buttons are hidden.
 	/// </summary>
 	void getintent ()
 	{
@@ -351,6 +355,9 @@ public class dragByFinger : MonoBehaviour
 
 
 		string Type = intentObject.Call<string> ("getType");
+		if (Type == null) {
+			return;
+		}
 		string path = string.Empty ;
 
 		if (Type.Contains ("text")) {
@@ -377,11 +384,11 @@ public class dragByFinger : MonoBehaviour
 
 
 
-		if (path != null && !path.Contains ("content://")) {		
+		if (!string.IsNullOrEmpty (path) && !path.Contains ("content://")) {		
 						url = path;
 					StartCoroutine ("StartURL");
 				}
-		if(path.Contains("content://")) {
+		if(path != null && path.Contains("content://")) {
 			AndroidJavaClass BitmapgetterClass=new AndroidJavaClass("com.cyvelix.nam.Bitmapgetter");
 			byte[] bp= BitmapgetterClass.CallStatic<byte[]>("getbitmapbyte",new object[]{activity,streamObject});
 			// LoadImage replaces the 2 by 2 placeholder size with the decoded image's size.

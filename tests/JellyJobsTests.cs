@@ -85,7 +85,7 @@ public class JellyJobsTests
 	{
 		Assert.Contains ("Hint: at (0.0, 0.0, 0.0) rot (0.0, 0.0, 0.0); text \"Touch the jelly\"\n", Scene.Play ("dragByFinger", "\n"));
 		Assert.Contains ("text \"Touch the jelly\" hidden", Scene.Play ("dragByFinger", "keyup=Menu\ntype=x"));
-		Scene.Play ("dragByFinger", "\nresume\nwait=10");
+		Scene.Play ("dragByFinger", "\npause\nwait=10");
 		Assert.True (Application.quit);
 		Assert.Equal (2, Time.frame);
 	}

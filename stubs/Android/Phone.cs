@@ -18,7 +18,8 @@ namespace android.app
 	{
 		public int level = 100, scale = 100;
 		public bool wifi;
-		public android.content.Intent intent;
+		// a launch from the home screen: an intent with no type
+		public android.content.Intent intent = new (null);
 		public android.content.Intent getIntent () => intent;
 	}
 }

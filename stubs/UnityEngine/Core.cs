@@ -282,6 +282,9 @@ namespace UnityEngine
 			var fresh = Scripts ().Where (b => !b.started).ToList ();
 			foreach (var b in fresh)
 				b.Send ("Awake");
+			// each new script hears that the app runs just after Awake, before Start
+			foreach (var b in fresh)
+				b.Send ("OnApplicationPause", false);
 			foreach (var b in fresh) {
 				b.started = true;
 				b.Send ("Start");
@@ -299,6 +302,7 @@ namespace UnityEngine
 				}
 			}
 			routines.RemoveAll (e => !e.MoveNext ());
+			Send ("LateUpdate");
 			GUI.fields.Clear ();
 			Send ("OnGUI");
 			foreach (var g in doomed)

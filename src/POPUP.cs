@@ -37,16 +37,16 @@ public class POPUP : MonoBehaviour
 	void Start ()
 	{
 		unlockicon.SetActive (false);
-		t2 = text2.GetComponent< Text> ();
-		t3 = text3.GetComponent< Text> ();
-		t4 = text4.GetComponent< Text> ();
+		t2 = text2.GetComponent<Text> ();
+		t3 = text3.GetComponent<Text> ();
+		t4 = text4.GetComponent<Text> ();
 				
 		t3.text = System.DateTime.Now.Year.ToString () + "-" + System.DateTime.Now.Month.ToString () + "-" + System.DateTime.Now.Day.ToString () + "\n" + System.DateTime.Now.DayOfWeek.ToString ();
 		
 		
 		string minute = System.DateTime.Now.TimeOfDay.Minutes.ToString ();
 		// Minutes are padded to two digits, so 5 becomes 05; hours are not padded.
-		t4.   text = System.DateTime.Now.TimeOfDay.Hours.ToString () + ":" + (minute.Length == 1 ? "0" + minute : minute);
+		t4.text = System.DateTime.Now.TimeOfDay.Hours.ToString () + ":" + (minute.Length == 1 ? "0" + minute : minute);
 		activity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject> ("currentActivity");		
 		
 		wifi = new AndroidJavaObject ("com.example.BrinefenService.theWIFI");		
@@ -54,10 +54,10 @@ public class POPUP : MonoBehaviour
 		
 		// The plugin value is treated as a fraction, so 0.87 shows as 87%.
 		i *= 100;
-		t2.   text = i.ToString () + "%";
+		t2.text = i.ToString () + "%";
 		iswifi = wifi.Call<bool> ("getWIFI", new object[]{activity});		
 		// The Wi-Fi text object is shown only when the plugin reports Wi-Fi.
-		text. SetActive (iswifi);
+		text.SetActive (iswifi);
 		
 	}
 	
@@ -85,13 +85,13 @@ public class POPUP : MonoBehaviour
 		t3.text = System.DateTime.Now.Year.ToString () + "-" + System.DateTime.Now.Month.ToString () + "-" + System.DateTime.Now.Day.ToString () + "\n" + System.DateTime.Now.DayOfWeek.ToString ();
 		
 		string minute = System.DateTime.Now.TimeOfDay.Minutes.ToString ();
-		t4.   text = System.DateTime.Now.TimeOfDay.Hours.ToString () + ":" + (minute.Length == 1 ? "0" + minute : minute);
+		t4.text = System.DateTime.Now.TimeOfDay.Hours.ToString () + ":" + (minute.Length == 1 ? "0" + minute : minute);
 		float i = wifi.Call<float> ("batterylife", new object[]{activity});	
 		
 		i *= 100;
-		t2.   text = i.ToString () + "%";
+		t2.text = i.ToString () + "%";
 		iswifi = wifi.Call<bool> ("getWIFI", new object[]{activity});		
-		text. SetActive (iswifi);
+		text.SetActive (iswifi);
 		
 	}
 }

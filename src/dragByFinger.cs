@@ -60,19 +60,19 @@ public class dragByFinger : MonoBehaviour
 		Texture2D texture = www.texture;
 		texture.wrapMode = TextureWrapMode.Repeat;
 		plane.renderer.material.mainTexture = texture;
-		if (texture.  height < texture.  width) {
+		if (texture.height < texture.width) {
 			iswidth = true;
 			
-			float ycut = (float)texture.  width / (float)texture.  height;
-			float xcut = (float)texture.  height / (float)texture.  width;
+			float ycut = (float)texture.width / texture.height;
+			float xcut = (float)texture.height / texture.width;
 			
 			plane.renderer.material.SetTextureScale ("_MainTex", new Vector2 (xcut, 1));
 			plane.renderer.material.SetTextureOffset ("_MainTex", new Vector2 (0, 0));
 			Debug.Log ("width pic" + xcut);
 		} else {
 			iswidth = false;
-			float ycut = (float)texture.  width / (float)texture.  height;
-			float xcut = (float)texture.  height / (float)texture.  width;
+			float ycut = (float)texture.width / texture.height;
+			float xcut = (float)texture.height / texture.width;
 			plane.renderer.material.SetTextureScale ("_MainTex", new Vector2 (xcut, 1));
 			plane.renderer.material.SetTextureOffset ("_MainTex", new Vector2 (-ycut / 3, 0));				
 			Debug.Log ("height pic" + ycut);
@@ -205,7 +205,7 @@ public class dragByFinger : MonoBehaviour
 			if (name == hero.name) {
 					
 					round.renderer.enabled = true;
-					Vector3 center = Vector3.Lerp ((Vector3)Input.GetTouch (0).position, (Vector3)Input.GetTouch (1).position, 0.5f);
+					Vector3 center = Vector3.Lerp (Input.GetTouch (0).position, Input.GetTouch (1).position, 0.5f);
 						
 	
 					// Moves the parent to the midpoint of the two touches, 425 units from the
@@ -395,19 +395,19 @@ public class dragByFinger : MonoBehaviour
 			Texture2D texture=new Texture2D(2,2);
 			texture.LoadImage(bp);
 			plane.renderer.material.mainTexture=texture;
-			if (texture.  height < texture.  width) {
+			if (texture.height < texture.width) {
 				iswidth = true;
 				
-				float ycut = (float)texture.  width / (float)texture.  height;
-				float xcut = (float)texture.  height / (float)texture.  width;
+				float ycut = (float)texture.width / texture.height;
+				float xcut = (float)texture.height / texture.width;
 				
 				plane.renderer.material.SetTextureScale ("_MainTex", new Vector2 (xcut, 1));
 				plane.renderer.material.SetTextureOffset ("_MainTex", new Vector2 (0, 0));
 				
 			} else {
 				iswidth = false;
-				float ycut = (float)texture.  width / (float)texture.  height;
-				float xcut = (float)texture.  height / (float)texture.  width;
+				float ycut = (float)texture.width / texture.height;
+				float xcut = (float)texture.height / texture.width;
 				plane.renderer.material.SetTextureScale ("_MainTex", new Vector2 (xcut, 1));
 				plane.renderer.material.SetTextureOffset ("_MainTex", new Vector2 (-ycut / 3, 0));				
 

@@ -8,7 +8,7 @@ public class dragRotate : MonoBehaviour {
 
 	Mesh m;
 	public GameObject cube,pt;
-	Vector3[ ] va;
+	Vector3[] va;
 	// Use this for initialization
 	void Start () {
 		m=GetComponent<MeshFilter>().mesh;

@@ -8,7 +8,7 @@ public class fly_to_target : MonoBehaviour {
 		cube = GameObject.Find("Cube MAIN").transform;
 		// Aim only in the horizontal plane by using the cube's x and z at this object's own
 		// height, so the projectile does not pitch up or down.
-		Vector3 temp = new Vector3(cube.transform.transform.position.x, transform.position.y, cube.transform.transform.position.z);
+		Vector3 temp = new Vector3(cube.position.x, transform.position.y, cube.position.z);
 		transform.LookAt(temp);
 	}
 	

@@ -28,7 +28,7 @@ public class missleHome : MonoBehaviour {
 
 			// About 40% of spawns land on the near lane at x -10..10 with a weaker push; the rest
 			// take the far lane at z+20, x -5..5, with a retextured renderer and a stronger push.
-			if((Random.value)>0.6f){
+			if(Random.value>0.6f){
 				missle=Instantiate(node,new Vector3(Random.value*20-10,transform.position.y,transform.position.z),node.transform.rotation) as GameObject;
 				missle.rigidbody.AddRelativeForce(0,-Random.value*1000-300,0,ForceMode.Acceleration);
 			}else{

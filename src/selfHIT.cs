@@ -31,10 +31,10 @@ public class selfHIT : MonoBehaviour {
 	
 		// Only objects with numeric names count as fellow projectiles; anything else destroys this
 		// one.
-		if(float.TryParse((collision.gameObject.name),out aa)){
+		if(float.TryParse(collision.gameObject.name,out aa)){
 				// The later-spawned, higher-named one pushes the other away; the earlier one is
 				// thrown back and down.
-				if(float.Parse(this.gameObject.name)>float.Parse(collision.gameObject.name)){
+				if(float.Parse(gameObject.name)>float.Parse(collision.gameObject.name)){
 					collision.rigidbody.AddForce(800,0,0,ForceMode.Acceleration);
 				}else{
 					rigidbody.AddForce(-800,-300,0,ForceMode.Acceleration);

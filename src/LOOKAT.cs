@@ -39,11 +39,11 @@ public class LOOKAT : MonoBehaviour
 		// movetime sums the Mouse X input, and each direction is blocked once the total passes its
 		// bound, so the orbit can't keep winding.
 		if (Input.GetAxis ("Mouse X") < 0 && movetime > -6) {		
-			transform.RotateAround (box.position, new Vector3 (0, 1, 0), Input.GetAxis ("Mouse X") * 5);
+			transform.RotateAround (box.position, Vector3.up, Input.GetAxis ("Mouse X") * 5);
 			movetime +=  Input.GetAxis ("Mouse X");
 		}
 		if (Input.GetAxis ("Mouse X") > 0 && movetime < 6) {		
-			transform.RotateAround (box.position, new Vector3 (0, 1, 0), Input.GetAxis ("Mouse X") * 5);
+			transform.RotateAround (box.position, Vector3.up, Input.GetAxis ("Mouse X") * 5);
 			movetime +=  Input.GetAxis ("Mouse X");
 		}
 

@@ -84,7 +84,7 @@ public class drag : MonoBehaviour
 		// The offset between the grab point and the object keeps it from jumping to the cursor.
 		diffx = transform.position.x - v.x;
 		diffy = transform.position.y - v.y;
-		rigidbody.velocity = new Vector3 (0,0,0);
+		rigidbody.velocity = Vector3.zero;
 		
 	}
 	

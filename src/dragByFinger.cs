@@ -63,7 +63,6 @@ public class dragByFinger : MonoBehaviour
 		if (texture.height < texture.width) {
 			iswidth = true;
 			
-			float ycut = (float)texture.width / texture.height;
 			float xcut = (float)texture.height / texture.width;
 			
 			plane.renderer.material.SetTextureScale ("_MainTex", new Vector2 (xcut, 1));
@@ -126,7 +125,7 @@ public class dragByFinger : MonoBehaviour
 		touchdiff = new Vector2 ();
 		round.renderer.enabled = false;
 		s = 70;
-		oldv = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
+		oldv = transform.position;
 
 		oldtran = transform.position;
 		plane = GameObject.Find ("default");
@@ -398,7 +397,6 @@ public class dragByFinger : MonoBehaviour
 			if (texture.height < texture.width) {
 				iswidth = true;
 				
-				float ycut = (float)texture.width / texture.height;
 				float xcut = (float)texture.height / texture.width;
 				
 				plane.renderer.material.SetTextureScale ("_MainTex", new Vector2 (xcut, 1));

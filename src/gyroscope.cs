@@ -9,7 +9,7 @@ public class gyroscope : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		np=new Vector3(0,0,0);
+		np=Vector3.zero;
 		
 		Input.gyro.enabled = true;
 		Input.compass.enabled = true; 

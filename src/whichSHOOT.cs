@@ -44,7 +44,7 @@ public class whichSHOOT : MonoBehaviour {
 			// Depth is always between 35 and 70, since |z| + 1 is between 1 and 2.
 			Vector3 vs=new Vector3(zz.x*30,newy,(Mathf.Abs(zz.z)+1)*distance);
 			oldy=newy;
-			GameObject ss=Instantiate(node,vs,node.transform.rotation) as GameObject;
+			Instantiate(node,vs,node.transform.rotation);
 		}
 	}
 }

@@ -4,7 +4,7 @@
  */
 using UnityEngine;
 public class AddOil : MonoBehaviour {
-	private bool b=true;
+	private bool spin=true;
 	// Use this for initialization
 	void Start () {
 		gameObject.rigidbody2D.AddRelativeForce(Vector2.right*6f,ForceMode2D.Impulse);
@@ -22,7 +22,7 @@ public class AddOil : MonoBehaviour {
 			gameObject.rigidbody2D.rotation=0;
 			Debug.Log("DON'T SEEM");
 		}
-		if (b)
+		if (spin)
 		{
 			gameObject.rigidbody2D.AddTorque(Random.Range(-360,360),ForceMode2D.Force);
 			gameObject.rigidbody2D.velocity=Vector2.zero;
@@ -31,6 +31,6 @@ public class AddOil : MonoBehaviour {
 		{
 			gameObject.rigidbody2D.AddRelativeForce(Vector2.right*Random.Range(3,10),ForceMode2D.Impulse);
 		}
-		b=!b;
+		spin=!spin;
 	}
 }

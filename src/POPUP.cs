@@ -50,11 +50,11 @@ public class POPUP : MonoBehaviour
 		activity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject> ("currentActivity");		
 		
 		wifi = new AndroidJavaObject ("com.example.BrinefenService.theWIFI");		
-		float i = wifi.Call<float> ("batterylife", new object[]{activity});	
+		float battery = wifi.Call<float> ("batterylife", new object[]{activity});	
 		
 		// The plugin value is treated as a fraction, so 0.87 shows as 87%.
-		i *= 100;
-		t2.text = i.ToString () + "%";
+		battery *= 100;
+		t2.text = battery.ToString () + "%";
 		iswifi = wifi.Call<bool> ("getWIFI", new object[]{activity});		
 		// The Wi-Fi text object is shown only when the plugin reports Wi-Fi.
 		text.SetActive (iswifi);
@@ -86,10 +86,10 @@ public class POPUP : MonoBehaviour
 		
 		string minute = System.DateTime.Now.TimeOfDay.Minutes.ToString ();
 		t4.text = System.DateTime.Now.TimeOfDay.Hours.ToString () + ":" + (minute.Length == 1 ? "0" + minute : minute);
-		float i = wifi.Call<float> ("batterylife", new object[]{activity});	
+		float battery = wifi.Call<float> ("batterylife", new object[]{activity});	
 		
-		i *= 100;
-		t2.text = i.ToString () + "%";
+		battery *= 100;
+		t2.text = battery.ToString () + "%";
 		iswifi = wifi.Call<bool> ("getWIFI", new object[]{activity});		
 		text.SetActive (iswifi);
 		

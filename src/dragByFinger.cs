@@ -166,11 +166,11 @@ public class dragByFinger : MonoBehaviour
 
 
 
-						Vector3[] oldva2 = (Vector3[])GameObject.Find ("Cube2").GetComponent<dragByFinger> ().va.Clone ();			
+						Vector3[] va2 = (Vector3[])GameObject.Find ("Cube2").GetComponent<dragByFinger> ().va.Clone ();			
 						for (int i = 0; i < va.Length; i++){
-								va[i].x=Mathf.Max(va[i].x,oldva2[i].x);
-								va[i].y=Mathf.Max(va[i].y,oldva2[i].y);
-								va[i].z=Mathf.Max(va[i].z,oldva2[i].z);
+								va[i].x=Mathf.Max(va[i].x,va2[i].x);
+								va[i].y=Mathf.Max(va[i].y,va2[i].y);
+								va[i].z=Mathf.Max(va[i].z,va2[i].z);
 						}
 						
 						GameObject.Find ("Cube2").GetComponent<dragByFinger> ().va = va;
@@ -353,13 +353,13 @@ public class dragByFinger : MonoBehaviour
 
 
 
-		string Type = intentObject.Call<string> ("getType");
-		if (Type == null) {
+		string type = intentObject.Call<string> ("getType");
+		if (type == null) {
 			return;
 		}
 		string path = string.Empty ;
 
-		if (Type.Contains ("text")) {
+		if (type.Contains ("text")) {
 				
 						string EXTRA_TEXT = intentClass.GetStatic<string> ("EXTRA_TEXT");
 
@@ -369,7 +369,7 @@ public class dragByFinger : MonoBehaviour
 						path = sharedTxt;
 						stringToEdit = path;
 		}
-		if (Type.Contains ("image")) {
+		if (type.Contains ("image")) {
 						
 						string EXTRA_STREAM = intentClass.GetStatic<string> ("EXTRA_STREAM");
 

@@ -4,7 +4,7 @@ public class selfHIT : MonoBehaviour {
 	
 	// Use this for initialization
 
-	float aa; 
+	float number; 
 
 
 	void Start () {
@@ -31,7 +31,7 @@ public class selfHIT : MonoBehaviour {
 	
 		// Only objects with numeric names count as fellow projectiles; anything else destroys this
 		// one.
-		if(float.TryParse(collision.gameObject.name,out aa)){
+		if(float.TryParse(collision.gameObject.name,out number)){
 				// The later-spawned, higher-named one pushes the other away; the earlier one is
 				// thrown back and down.
 				if(float.Parse(gameObject.name)>float.Parse(collision.gameObject.name)){

@@ -23,7 +23,7 @@ public class whichSHOOT : MonoBehaviour {
 
 			count=0;
 
-			Vector3 zz=Random.onUnitSphere;
+			Vector3 dir=Random.onUnitSphere;
 
 			newy=cube.transform.position.y+Random.value*30;
 
@@ -42,7 +42,7 @@ public class whichSHOOT : MonoBehaviour {
 			}
 
 			// Depth is always between 35 and 70, since |z| + 1 is between 1 and 2.
-			Vector3 vs=new Vector3(zz.x*30,newy,(Mathf.Abs(zz.z)+1)*distance);
+			Vector3 vs=new Vector3(dir.x*30,newy,(Mathf.Abs(dir.z)+1)*distance);
 			oldy=newy;
 			Instantiate(node,vs,node.transform.rotation);
 		}

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class FirstJobsTests
+public class MotionAndLevelTests
 {
 	[Fact]
 	public void AutoRotateTurnsByRotationEachSecond ()

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class JellyJobsTests
+public class JellyTests
 {
 	static readonly string wide = Path.Combine (AppContext.BaseDirectory, "wide.png"), square = Path.Combine (AppContext.BaseDirectory, "Resources", "jelly-JP.png");
 	static Vector3[] Mesh () => GameObject.Find ("default").GetComponent<MeshFilter> ().mesh.vertices;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class ShooterJobsTests
+public class ShooterTests
 {
 	[Fact]
 	public void NodeKicksAnotherBodyUpThenDiesOnCubeMain ()

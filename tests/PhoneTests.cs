@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-public class PhoneJobsTests
+public class PhoneTests
 {
 	[Fact]
 	public void AttitudeTurnsAllButCube01AndCube02DrawsTheReadouts ()

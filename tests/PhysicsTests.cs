@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class PhysicsJobsTests
+public class PhysicsTests
 {
 	static Vector3 At (string name) => GameObject.Find (name).transform.position;
 	static string Lives () => GameObject.Find ("Lives").GetComponent<GUIText> ().text;
